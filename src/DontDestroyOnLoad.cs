@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour {
+
+    public bool DisableOnStart;
+
+	void Start () {
+		DontDestroyOnLoad(gameObject);
+	}
+}

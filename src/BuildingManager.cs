@@ -5,6 +5,9 @@ public class BuildingManager : MonoBehaviour
 {
     public GameObject SelectedObject;
 
+    //The placeable prefabs; a level file's '#N' id indexes this list.
+    public GameObject[] ObjectsList;
+
     public SpriteRenderer CancelBtn;
     public Color CancelBtnHighlight;
 
@@ -54,6 +57,7 @@ public class BuildingManager : MonoBehaviour
             var pos1 = new Vector2(mousePos1.x, mousePos1.y);
             if (!overlap(prefab,pos1)){
                  holdedObj = Instantiate(prefab,pos1,new Quaternion(0f,0f,0f,0f));
+                holdedObj.name = prefab.name;
                 setAlpha(holdedObj,0.5f);
             }
         }
@@ -85,8 +89,10 @@ public class BuildingManager : MonoBehaviour
 
     Collider2D overlap(GameObject obj,Vector2 pos){
         var size = new Vector2(obj.GetComponent<BoxCollider2D>().size.x/2,obj.GetComponent<BoxCollider2D>().size.y/2);
-        var go = Physics2D.OverlapBox(pos,size,0);
-        return go;
+        foreach(var go in Physics2D.OverlapBoxAll(pos,size,0)){
+            if(go.gameObject != obj){return go;}
+        }
+        return null;
     }
 
     void setAlpha(GameObject obj,float value){

@@ -82,7 +82,7 @@ public class Level {
 		Level lvl = new Level();
 
 		//Get Building manager (to get the objects list)
-		var buildManager = GameObject.FindObjectOfType<BuildingManager_new2>();
+		var buildManager = GameObject.FindObjectOfType<BuildingManager>();
 
 		//foreach line do:
 		foreach (var line in levelData.Split(new string[]{"\n"},System.StringSplitOptions.RemoveEmptyEntries)){

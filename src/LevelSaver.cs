@@ -88,6 +88,7 @@ public class LevelSaver : MonoBehaviour {
 		
 		if(w.error==null){
            LevelsList.AddRange(w.text.Split(new string[]{"\n"},System.StringSplitOptions.RemoveEmptyEntries));
+           ZPlayerPrefs.SetString("LevelsNames",w.text);
 		}else{
 			Debug.LogError("Error: "+w.error);
 		}

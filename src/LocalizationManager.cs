@@ -34,6 +34,7 @@ public class LocalizationManager : MonoBehaviour {
 		if(instance == null){
 			instance = this;
 			Debug.Log("INITIALIZING TRANSLATOR");
+			StartCoroutine(LoadLocalizedText("localizedText.json"));
 		} 
 		
 		else if(instance != this){

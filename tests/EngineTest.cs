@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is global: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene, a 100x100 screen and its own persistent data folder.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+	protected readonly string Folder = Directory.CreateTempSubdirectory().FullName;
+
+	protected EngineTest()
+	{
+		EngineHost.Reset();
+		EngineHost.PersistentDataPath = Folder;
+		EngineHost.ScreenSize(100, 100);
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Directory.Delete(Folder, true);
+	}
+
+	protected static GameObject Make(string name, float x, float y, params Type[] components)
+	{
+		var g = new GameObject(name, components);
+		g.transform.position = new Vector3(x, y, 0);
+		return g;
+	}
+
+	// A main camera on which a screen pixel is one world unit at the same coordinates.
+	protected static Camera MainCamera()
+	{
+		var g = Make("Main Camera", 50, 50, typeof(Camera));
+		g.tag = "MainCamera";
+		var camera = g.GetComponent<Camera>();
+		camera.orthographicSize = 50;
+		return camera;
+	}
+
+	protected static void Frames(int count, float seconds = 0.1f)
+	{
+		for (int i = 0; i < count; i++)
+			EngineHost.Frame(seconds);
+	}
+
+	protected static void Click(float x, float y)
+	{
+		EngineHost.MouseAt(x, y);
+		EngineHost.Press();
+		EngineHost.Release();
+		EngineHost.Frame(0.02f);
+	}
+}

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is global: one test at a time.
@@ -55,5 +57,24 @@ public abstract class EngineTest : IDisposable
 		EngineHost.Press();
 		EngineHost.Release();
 		EngineHost.Frame(0.02f);
+	}
+
+	// A canvas and a MessageBox whose frame template holds a "MsgText" text and a button with a label.
+	protected static GameObject MessageBoxes()
+	{
+		new GameObject("Canvas", typeof(Canvas));
+		var frame = EngineHost.Prefab(new GameObject("Frame", typeof(RectTransform)));
+		new GameObject("MsgText", typeof(Text)).transform.parent = frame.transform;
+		var button = new GameObject("Button", typeof(Button));
+		button.transform.parent = frame.transform;
+		new GameObject("Label", typeof(Text)).transform.parent = button.transform;
+		new GameObject("MessageBox", typeof(MessageBox)).GetComponent<MessageBox>().frame = frame;
+		return frame;
+	}
+
+	// The messages of the boxes on the screen.
+	protected static string[] Messages()
+	{
+		return GameObject.FindObjectsOfType<Text>().Where(t => t.name == "MsgText").Select(t => t.text).ToArray();
 	}
 }

@@ -93,11 +93,11 @@ public class CommunityLevelTests : EngineTest
 	{
 		var saver = LevelScene();
 		File.WriteAllText(Path.Combine(data, "Castle"), "#1$(3, 4, 0)\n#0$(1.5, -2, 1)\n");
-		var errors = new StringWriter();
-		System.Console.SetError(errors);
-		saver.Download("NoSuchLevel");
-		Frames(1);
-		Assert.Contains("404", errors.ToString());
+		Assert.Contains("Error: 404", Log(() =>
+		{
+			saver.Download("NoSuchLevel");
+			Frames(1);
+		}));
 		Assert.DoesNotContain(GameObject.FindObjectsOfType<Transform>(), t => t.name.EndsWith("(Clone)"));
 
 		saver.Download("Castle");

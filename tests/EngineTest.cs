@@ -77,4 +77,21 @@ public abstract class EngineTest : IDisposable
 	{
 		return GameObject.FindObjectsOfType<Text>().Where(t => t.name == "MsgText").Select(t => t.text).ToArray();
 	}
+
+	// What the scripts log while the action runs.
+	protected static string Log(Action action)
+	{
+		var log = new StringWriter();
+		var output = Console.Out;
+		var error = Console.Error;
+		Console.SetOut(log);
+		Console.SetError(log);
+		try { action(); }
+		finally
+		{
+			Console.SetOut(output);
+			Console.SetError(error);
+		}
+		return log.ToString();
+	}
 }

@@ -29,8 +29,8 @@ public class BuildModeTests : EngineTest
 		return item;
 	}
 
-	// Presses at one place, moves to another and returns the held copy before letting go.
-	GameObject Drag(float fromX, float fromY, float toX, float toY)
+	// Presses at one place, moves to another, checks the held copy there, lets go and returns the copy.
+	GameObject Drag(float fromX, float fromY, float toX, float toY, System.Action<GameObject> whileHeld = null)
 	{
 		EngineHost.MouseAt(fromX, fromY);
 		EngineHost.Press();
@@ -38,6 +38,7 @@ public class BuildModeTests : EngineTest
 		EngineHost.MouseAt(toX, toY);
 		Frames(2);
 		var held = Removables().LastOrDefault();
+		whileHeld?.Invoke(held);
 		EngineHost.Release();
 		Frames(1);
 		return held;
@@ -57,31 +58,18 @@ public class BuildModeTests : EngineTest
 		Assert.Equal(new Color(113, 119, 255, 255), item.GetComponent<SpriteRenderer>().color);
 		Assert.Equal(Color.white, other.GetComponent<SpriteRenderer>().color);
 
-		EngineHost.MouseAt(40, 40);
-		EngineHost.Press();
-		Frames(1);
-		EngineHost.MouseAt(45, 50);
-		Frames(2);
-		var held = Removables().Single();
-		Assert.Equal(new Vector3(45, 50, 0), held.transform.position);
-		Assert.Equal(new Color(1, 1, 1, 0.5f), held.GetComponent<SpriteRenderer>().color);
-		EngineHost.Release();
-		Frames(1);
+		var placed = Drag(40, 40, 45, 50, held =>
+		{
+			Assert.Equal(new Vector3(45, 50, 0), held.transform.position);
+			Assert.Equal(new Color(1, 1, 1, 0.5f), held.GetComponent<SpriteRenderer>().color);
+		});
 		Assert.Equal(1f, Removables().Single().GetComponent<SpriteRenderer>().color.a);
-		Assert.Equal("#0", held.name);
+		Assert.Equal("#0", placed.name);
 
-		held = Drag(70, 40, 46, 51);
-		Assert.Equal(new Color(1, 0, 0, 0.5f), held.GetComponent<SpriteRenderer>().color);
-		Assert.False(held);
+		Assert.False(Drag(70, 40, 46, 51, held => Assert.Equal(new Color(1, 0, 0, 0.5f), held.GetComponent<SpriteRenderer>().color)));
 
-		EngineHost.MouseAt(70, 40);
-		EngineHost.Press();
+		Drag(70, 40, 90, 10, held => Assert.Equal(Color.red, manager.CancelBtn.color));
 		Frames(1);
-		EngineHost.MouseAt(90, 10);
-		Frames(2);
-		Assert.Equal(Color.red, manager.CancelBtn.color);
-		EngineHost.Release();
-		Frames(2);
 		Assert.Single(Removables());
 		Assert.Equal(Color.white, manager.CancelBtn.color);
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -101,7 +102,7 @@ public class Level {
 
 			var coords = pos.Split(new char[]{','});
 			
-            obj.transform.position = new Vector3(float.Parse(coords[0]),float.Parse(coords[1]),float.Parse(coords[2]));
+            obj.transform.position = new Vector3(float.Parse(coords[0],CultureInfo.InvariantCulture),float.Parse(coords[1],CultureInfo.InvariantCulture),float.Parse(coords[2],CultureInfo.InvariantCulture));
 
 			lvl.AddObject(obj);
 		}

@@ -44,7 +44,7 @@ public class LevelSaver : MonoBehaviour {
         objs.AddRange(GameObject.FindGameObjectsWithTag("Metallic"));
 
 		//Now add all data to string with serializeing it
-		string content = Level.Serialize(objs.ToArray(),GameObject.Find("Background").GetComponent<Sprite>());
+		string content = Level.Serialize(objs.ToArray(),GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite);
 
 		//Then create new form to upload data via php server
 		WWWForm form = new WWWForm();

@@ -57,7 +57,7 @@ public class LocalizationManager : MonoBehaviour {
 				WWW www = new WWW(filePath);
 				yield return www;
 
-				if(!string.IsNullOrEmpty(www.error)) Debug.LogError("Can't read");
+				if(!string.IsNullOrEmpty(www.error)){ Debug.LogError("Can't read"); yield break; }
 				
 				dataAsJson = www.text;
 		}else{

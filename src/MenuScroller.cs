@@ -111,6 +111,7 @@ public class MenuScroller : MonoBehaviour
         // Direction 0 is RIGHT, so the saved step is restored by moving right from the current
         // position.
         Scroll(0, step);
+        transform.position = targetPos;
 
         ScrollingSpeed = lastSpeed;
        

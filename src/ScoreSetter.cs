@@ -48,6 +48,7 @@ public class ScoreSetter : MonoBehaviour {
         counter = startValue;
         target = score;
         count = true;
+        this.enabled = true;
         Debug.Log(target);
     }
 }

@@ -10,7 +10,7 @@ public class SelectObjBtn : MonoBehaviour {
         buildingManager = GameObject.Find("BuildingManager").GetComponent<BuildingManager>();
 	}
 
-    public Color Clicked = new Color(113, 119, 255, 255);
+    public Color Clicked = new Color(113 / 255f, 119 / 255f, 1f, 1f);
     void OnMouseDown()
     {
         buildingManager.SelectedObject = LinkedObj;

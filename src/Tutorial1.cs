@@ -24,7 +24,7 @@ public class Tutorial1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	transform.localPosition = Vector3.Lerp(transform.localPosition, targets[currentTarget], Time.deltaTime * Speed);
+	transform.position = Vector3.Lerp(transform.position, targets[currentTarget], Time.deltaTime * Speed);
         if (reached(targets[currentTarget]))
         {
             // Sprites needs at least two entries. Every arrival shows the second one.

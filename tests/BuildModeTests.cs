@@ -55,7 +55,7 @@ public class BuildModeTests : EngineTest
 		other.GetComponent<SpriteRenderer>().color = Color.red;
 		Click(10, 90);
 		Assert.Same(prefab, manager.SelectedObject);
-		Assert.Equal(new Color(113, 119, 255, 255), item.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(new Color(113 / 255f, 119 / 255f, 1f, 1f), item.GetComponent<SpriteRenderer>().color);
 		Assert.Equal(Color.white, other.GetComponent<SpriteRenderer>().color);
 
 		var placed = Drag(40, 40, 45, 50, held =>

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -53,7 +54,7 @@ public class CommunityLevelTests : EngineTest
 	public void UploadSendsTheLevelOnlyWithPlayerExitAndFilledFields()
 	{
 		MessageBoxes();
-		Make("Background", 0, 0);
+		Make("Background", 0, 0, typeof(SpriteRenderer));
 		Make("LevelSaver", 0, 0, typeof(LevelSaver));
 		Tagged("#0", "Removable", 1.5f, 2);
 		Tagged("#1", "Player", 0, 0);
@@ -100,8 +101,18 @@ public class CommunityLevelTests : EngineTest
 		}));
 		Assert.DoesNotContain(GameObject.FindObjectsOfType<Transform>(), t => t.name.EndsWith("(Clone)"));
 
-		saver.Download("Castle");
-		Frames(1);
+		// On a device whose language writes "1,5", the file's "1.5" still reads as 1.5.
+		var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		culture.NumberFormat.NumberDecimalSeparator = ",";
+		culture.NumberFormat.NumberGroupSeparator = ".";
+		var before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = culture;
+		try
+		{
+			saver.Download("Castle");
+			Frames(1);
+		}
+		finally { CultureInfo.CurrentCulture = before; }
 		Assert.Equal(new Vector3(3, 4, 0), GameObject.Find("#1(Clone)").transform.position);
 		Assert.Equal(new Vector3(1.5f, -2, 1), GameObject.Find("#0(Clone)").transform.position);
 	}

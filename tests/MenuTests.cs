@@ -172,6 +172,9 @@ public class MenuTests : EngineTest
 		Assert.Equal("Score: 50", label.GetComponent<Text>().text);
 		Frames(40);
 		Assert.Equal("Score: 120", label.GetComponent<Text>().text);
+		label.GetComponent<ScoreSetter>().Set(125, 120);
+		Frames(5);
+		Assert.Equal("Score: 125", label.GetComponent<Text>().text);
 	}
 
 	[Fact]

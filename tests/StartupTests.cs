@@ -82,6 +82,7 @@ public class StartupTests : EngineTest
 		MainCamera();
 		var sprites = new[] { new Sprite(), new Sprite() };
 		var hand = Make("Hand", 50, 50, typeof(Image), typeof(Tutorial1));
+		hand.transform.parent = Make("Canvas", 20, 10, typeof(Canvas)).transform;
 		hand.GetComponent<Tutorial1>().Sprites = sprites;
 		hand.GetComponent<Tutorial1>().Speed = 100;
 		Frames(1);

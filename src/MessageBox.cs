@@ -35,7 +35,6 @@ public class MessageBox : MonoBehaviour {
             t.onClick.AddListener(func);
     }
 
-    static UnityAction av;
     Button Show(string msg, string btnText)
     {
         // Returns null while a box with buttons is open. Callers check for null and skip adding

@@ -11,14 +11,14 @@ public class ScoreSetter : MonoBehaviour {
     int counter;
     bool count;
     public string Name;
-    string name;
+    string prefix;
     Text text;
     public int counterScale = 50;
     // Use this for initialization
     void Start()
     {
         text = GetComponent<Text>();
-        name = text.text;
+        prefix = text.text;
     }
 
     // Update is called once per frame
@@ -40,7 +40,7 @@ public class ScoreSetter : MonoBehaviour {
                 // Stops Update once the score is shown.
                 this.enabled = false;
             }
-            text.text = name + counter;
+            text.text = prefix + counter;
         }
     }
     public void Set(int score, int startValue)

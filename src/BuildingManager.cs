@@ -53,10 +53,10 @@ public class BuildingManager : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && SelectedObject != null)
         {
             var prefab = SelectedObject;
-            var mousePos1 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var pos1 = new Vector2(mousePos1.x, mousePos1.y);
-            if (!overlap(prefab,pos1)){
-                 holdedObj = Instantiate(prefab,pos1,new Quaternion(0f,0f,0f,0f));
+            var mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            var pos = new Vector2(mousePos.x, mousePos.y);
+            if (!overlap(prefab,pos)){
+                 holdedObj = Instantiate(prefab,pos,new Quaternion(0f,0f,0f,0f));
                 holdedObj.name = prefab.name;
                 setAlpha(holdedObj,0.5f);
             }

@@ -13,7 +13,7 @@ public class Player : MonoBehaviour {
 
         if(transform.position!=clampedPos){
             var ex = GameObject.FindObjectOfType<Exit>();
-            if(ex==null || !GameObject.FindObjectOfType<Exit>().ExitReached){
+            if(ex==null || !ex.ExitReached){
                 GameObject.FindObjectOfType<GameManager>().Restart();
             }
         }

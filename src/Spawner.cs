@@ -15,7 +15,7 @@ public class Spawner : MonoBehaviour {
 
     IEnumerator Spawn(){
 		while(true){
-			var spawnedObject = Instantiate(SpawnObject,new Vector3(Random.Range(Position.x-Treshold.x,Position.x+Treshold.x),Random.Range(Position.y-Treshold.y,Position.y+Treshold.y),this.transform.position.z),new Quaternion(0f,0f,0f,0f));
+			Instantiate(SpawnObject,new Vector3(Random.Range(Position.x-Treshold.x,Position.x+Treshold.x),Random.Range(Position.y-Treshold.y,Position.y+Treshold.y),this.transform.position.z),new Quaternion(0f,0f,0f,0f));
 			yield return new WaitForSeconds(1.5f);
 		}
 	}
